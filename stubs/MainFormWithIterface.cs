@@ -40,7 +40,7 @@ namespace MainFormWithIterface
                 Console.WriteLine($"{entry.Key} {o.Kind}");
                 Console.WriteLine("  points: " + string.Join(" ", o.Points.Select(p => $"({p.X:0.###}, {p.Y:0.###}, {p.Z:0.###})")));
                 Console.WriteLine("  xdata: " + string.Join(", ", o.XData.Select(x => $"{x.Key}={x.Value}")));
-                Console.WriteLine("  colour: " + $"{o.Color.R}, {o.Color.G}, {o.Color.B}");
+                Console.WriteLine($"  colour: {o.Color.R}, {o.Color.G}, {o.Color.B}");
             }
         }
     }
