@@ -49,9 +49,9 @@ namespace DrawMethod_QT_Z_WDK_N_S
                 double x = d["x"];
                 double y = d["y"];
                 double z = d["z"];
-                // The rotation is the bearing plus the incline minus 90°. "北偏角" is added as it
-                // stands, with no degree-to-radian conversion, unlike a and P.
-                double betasecondplus = d["北偏角"] + a - Math.PI / 2.0;
+                // The rotation is the bearing plus the incline minus 90°. "北偏角" is in degrees,
+                // like a and P.
+                double betasecondplus = d["北偏角"] * Math.PI / 180.0 + a - Math.PI / 2.0;
 
                 // Section at y = −DKL. Each point's z is tilted by tan(P). The top edge is
                 // DKH/cos(P) above the bottom edge, so the vertical height along the slope stays

@@ -10,7 +10,7 @@ public class DrawMethodTests
     static Dictionary<string, double> Numbers() => new Dictionary<string, double>
     {
         ["DKH"] = 3, ["DKL"] = 10, ["DKW1"] = 4, ["DKW2"] = 3, ["DKW3"] = 1,
-        ["a"] = 90, ["P"] = 45, ["W"] = 1, ["x"] = 100, ["y"] = 200, ["z"] = -50, ["北偏角"] = Math.PI / 2,
+        ["a"] = 90, ["P"] = 45, ["W"] = 1, ["x"] = 100, ["y"] = 200, ["z"] = -50, ["北偏角"] = 90,
     };
 
     [Fact]
