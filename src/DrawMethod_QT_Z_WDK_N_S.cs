@@ -31,8 +31,7 @@ namespace DrawMethod_QT_Z_WDK_N_S
                 double w2D = DKW2 / Math.Sin(a);
                 double w3D = DKW3 / Math.Sin(a);
                 double wxxD = w2D + w3D;
-                double P1 = d["P"] * Math.PI / 180.0;
-                double P = P1;
+                double P = d["P"] * Math.PI / 180.0;
                 double W = d["W"];
 
                 // The fixed 4 is split into W and 4 − W, both scaled by 1/sin(a). wk3D goes
@@ -66,10 +65,10 @@ namespace DrawMethod_QT_Z_WDK_N_S
 
                 Point[] l1Line = new Point[]
                 {
-                    new Point(-w1D,0,DKH / Math.Cos(P1) - (w1D - wk1D)*Math.Tan(P1)),
-                        new Point(-w1D,0,-(w1D - wk1D) * Math.Tan(P1)),
-                        new Point(-w1D+ wxxD,0,-(w1D - wk1D - wxxD) * Math.Tan(P1)),
-                        new Point(-w1D+ w2D , 0,DKH / Math.Cos(P1) - (w1D - wk1D - w2D) * Math.Tan(P1))
+                    new Point(-w1D,0,DKH / Math.Cos(P) - (w1D - wk1D)*Math.Tan(P)),
+                        new Point(-w1D,0,-(w1D - wk1D) * Math.Tan(P)),
+                        new Point(-w1D+ wxxD,0,-(w1D - wk1D - wxxD) * Math.Tan(P)),
+                        new Point(-w1D+ w2D , 0,DKH / Math.Cos(P) - (w1D - wk1D - w2D) * Math.Tan(P))
                 };
                 // Both outlines have four points in the same order, so the loft pairs matching
                 // corners.
